@@ -1,0 +1,7 @@
+namespace Zaltanix.IdleMarket.Tutorial
+{
+    public class TutorialSystem
+    {
+        public bool IsAnyTutorialRunning { get; set; }
+    }
+}
