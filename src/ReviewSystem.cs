@@ -54,6 +54,11 @@ namespace Zaltanix.IdleMarket.Utils
 
         public void AskForReview(Action onFinished = null)
             {
+            if (!HasReviewed && AskCount < AskCountMax) {
+                AskCount++;
+                AskForAndroidReview(onFinished);
+                return;
+            }
             onFinished?.Invoke();
             }
 
